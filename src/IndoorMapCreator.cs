@@ -723,7 +723,6 @@ namespace IndoorMapping
             // pbxTarget3
             // 
             this.pbxTarget3.BackColor = System.Drawing.Color.Transparent;
-            this.pbxTarget3.Enabled = false;
             this.pbxTarget3.Image = global::IndoorMapping.Properties.Resources.target;
             this.pbxTarget3.Location = new System.Drawing.Point(3, 103);
             this.pbxTarget3.Name = "pbxTarget3";
@@ -732,11 +731,11 @@ namespace IndoorMapping
             this.pbxTarget3.TabStop = false;
             this.pbxTarget3.Visible = false;
             this.pbxTarget3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbxTarget3_MouseDown);
+            this.pbxTarget3.MouseUp += new System.Windows.Forms.MouseEventHandler(this.panelMapImage_MouseUp);
             // 
             // pbxTarget1
             // 
             this.pbxTarget1.BackColor = System.Drawing.Color.Transparent;
-            this.pbxTarget1.Enabled = false;
             this.pbxTarget1.Image = global::IndoorMapping.Properties.Resources.target;
             this.pbxTarget1.Location = new System.Drawing.Point(3, 3);
             this.pbxTarget1.Name = "pbxTarget1";
@@ -745,11 +744,11 @@ namespace IndoorMapping
             this.pbxTarget1.TabStop = false;
             this.pbxTarget1.Visible = false;
             this.pbxTarget1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbxTarget1_MouseDown);
+            this.pbxTarget1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.panelMapImage_MouseUp);
             // 
             // pbxTarget2
             // 
             this.pbxTarget2.BackColor = System.Drawing.Color.Transparent;
-            this.pbxTarget2.Enabled = false;
             this.pbxTarget2.Image = global::IndoorMapping.Properties.Resources.target;
             this.pbxTarget2.Location = new System.Drawing.Point(3, 53);
             this.pbxTarget2.Name = "pbxTarget2";
@@ -758,6 +757,7 @@ namespace IndoorMapping
             this.pbxTarget2.TabStop = false;
             this.pbxTarget2.Visible = false;
             this.pbxTarget2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbxTarget2_MouseDown);
+            this.pbxTarget2.MouseUp += new System.Windows.Forms.MouseEventHandler(this.panelMapImage_MouseUp);
             // 
             // lblTarget1
             // 
