@@ -36,6 +36,15 @@ namespace IndoorMapping
             Invalidate();
         }
 
+        /// <summary>
+        /// The export draws the legend into its designed 330 x 74, so when the screen scales to
+        /// the font only its place moves, and it keeps its size.
+        /// </summary>
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified & BoundsSpecified.Location);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

@@ -65,6 +65,11 @@ namespace IndoorMapping.Tests
             Assert.Equal(-60m, EditGoodColor(viewer, ColorType.Enum.Blue, "btnOK"));
             Assert.Equal(Color.Blue.ToArgb(), legend.Color11.ToArgb());
 
+            // Export Image draws the legend into its designed 330 x 74, good end included.
+            var picture = new Bitmap(330, 74);
+            legend.DrawToBitmap(picture, new Rectangle(0, 0, 330, 74));
+            Assert.Contains(Enumerable.Range(0, 330), x => picture.GetPixel(x, 25).ToArgb() == Color.Blue.ToArgb());
+
             EditGoodColor(viewer, ColorType.Enum.Magenta, "btnCancel");
             Assert.Equal(Color.Blue.ToArgb(), legend.Color11.ToArgb());
         }
