@@ -18,8 +18,8 @@ namespace IndoorMapping.Tests
         public void AMarkerTakesTheFirstPressAndStaysWhereTheButtonIsReleasedOnIt()
         {
             var creator = new IndoorMapCreator();
-            var marker = (Control)typeof(IndoorMapCreator).GetField("pbxTarget1", Private).GetValue(creator);
-            var map = (Control)typeof(IndoorMapCreator).GetField("panelMapImage", Private).GetValue(creator);
+            var marker = IndoorMapViewerTests.Field<Control>(creator, "pbxTarget1");
+            var map = IndoorMapViewerTests.Field<Control>(creator, "panelMapImage");
             Assert.True(marker.Enabled);
 
             // Under Mono the release goes to the marker that got the press.
@@ -28,7 +28,7 @@ namespace IndoorMapping.Tests
             Raise(marker, "OnMouseUp", 11, 11);
             Raise(map, "OnMouseMove", 300, 200);
 
-            Assert.Equal(new PointF(100, 60), typeof(IndoorMapCreator).GetField("_target1", Private).GetValue(creator));
+            Assert.Equal(new PointF(100, 60), IndoorMapViewerTests.Field<PointF>(creator, "_target1"));
         }
     }
 }
