@@ -109,6 +109,7 @@ namespace IndoorMapping
             // BackgroundImage is null.
             try
             {
+                if (panelMapImage.BackgroundImage != null) panelMapImage.BackgroundImage.Dispose();
                 panelMapImage.BackgroundImage = System.Drawing.Image.FromFile(_imageFileName);
                 panelMapImage.BackgroundImageLayout = ImageLayout.Stretch;
                 panelMapImage.Left = 0;
@@ -150,8 +151,10 @@ namespace IndoorMapping
                 // _imageFileName changes only when the dialog is confirmed; on cancel the previous
                 // image stays in use.
                 _imageFileName = ofd.FileName;
+                ofd.Dispose();
                 return true;
             }
+            ofd.Dispose();
             return false;
         }
 

@@ -102,7 +102,7 @@ namespace IndoorMapping
                     int x = (int)Math.Round(wp.X * _zoom);
                     int y = (int)Math.Round(wp.Y * _zoom);
 
-                    e.Graphics.FillEllipse(new SolidBrush(color), x - 8, y - 8, 16, 16);
+                    using (var _brush = new SolidBrush(color)) e.Graphics.FillEllipse(_brush, x - 8, y - 8, 16, 16);
 
                     bool selected = false;
                     // Selected rows are matched by grid index, so this relies on rows and drawn
@@ -112,13 +112,13 @@ namespace IndoorMapping
                         if (i == row.Index)
                         {
                             // A selected point gets a thicker ring, one pixel larger on each side.
-                            e.Graphics.DrawEllipse(new System.Drawing.Pen(Color.Black, 4.0f), x - 9, y - 9, 18, 18);
+                            using (var _pen = new System.Drawing.Pen(Color.Black, 4.0f)) e.Graphics.DrawEllipse(_pen, x - 9, y - 9, 18, 18);
                             selected = true;
                             break;
                         }
                     }
                     if (!selected)
-                        e.Graphics.DrawEllipse(new System.Drawing.Pen(Color.Black, 2.0f), x - 8, y - 8, 16, 16);
+                        using (var _pen = new System.Drawing.Pen(Color.Black, 2.0f)) e.Graphics.DrawEllipse(_pen, x - 8, y - 8, 16, 16);
 
                     StringBuilder _result = new StringBuilder();
                     if (cbxShowIndices.Checked) _result.AppendFormat("{0}", wp.Index.ToString());
@@ -146,6 +146,8 @@ namespace IndoorMapping
                         _adjY = Math.Max(_adjY, 2);
 
                         e.Graphics.DrawString(_result.ToString(), _drawFont, _drawBrush, new PointF(_adjX, _adjY));
+                        _drawBrush.Dispose();
+                        _drawFont.Dispose();
                     }
 
                     i++;
@@ -159,7 +161,7 @@ namespace IndoorMapping
             SettingsView settings = new SettingsView();
             settings.UpdateData(_settings);
             settings.ShowDialog();
-            settings = null;
+            settings.Dispose();
 
             // Recomputes the legend and repaints the points once the modal dialog closes, so both
             // use the thresholds now in _settings.
@@ -269,8 +271,8 @@ namespace IndoorMapping
             }
             catch
             {
-                MessageBox.Show("Unable to load the image. Please make sure the map is complete.", "File loading", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 NoMapLoaded();
+                MessageBox.Show("Unable to load the image. Please make sure the map is complete.", "File loading", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -755,8 +757,8 @@ namespace IndoorMapping
                     {
                         var color = MeasurementToColor(wp.SignalLevel);
 
-                        drawer.FillEllipse(new SolidBrush(color), wp.X - 8, wp.Y - 8, 16, 16);
-                        drawer.DrawEllipse(new System.Drawing.Pen(Color.Black, 3.0f), wp.X - 8, wp.Y - 8, 16, 16);
+                        using (var _brush = new SolidBrush(color)) drawer.FillEllipse(_brush, wp.X - 8, wp.Y - 8, 16, 16);
+                        using (var _pen = new System.Drawing.Pen(Color.Black, 3.0f)) drawer.DrawEllipse(_pen, wp.X - 8, wp.Y - 8, 16, 16);
 
                         StringBuilder _result = new StringBuilder();
                         if (cbxShowIndices.Checked) _result.AppendFormat("{0}", wp.Index.ToString());
@@ -780,6 +782,8 @@ namespace IndoorMapping
                             _adjY = Math.Max(_adjY, 2);
 
                             drawer.DrawString(_result.ToString(), _drawFont, _drawBrush, new PointF(_adjX, _adjY));
+                            _drawBrush.Dispose();
+                            _drawFont.Dispose();
                         }
                         i++;
 
@@ -805,9 +809,10 @@ namespace IndoorMapping
                 }
 
                 drawer.Flush();
+                drawer.Dispose();
 
                 // The encoder is picked from the extension of the chosen file name.
-                var _format = System.IO.Path.GetExtension(fd.FileName);
+                var _format = System.IO.Path.GetExtension(fd.FileName).ToLowerInvariant();
                 try
                 {
                     switch (_format)
@@ -824,7 +829,7 @@ namespace IndoorMapping
                         case ".gif":
                             _bmp.Save(fd.FileName, System.Drawing.Imaging.ImageFormat.Gif);
                             break;
-                        default: break;
+                        default: throw new NotSupportedException(_format);
                     }
                     MessageBox.Show("Image succesfully exported.", "Saving file", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -832,6 +837,7 @@ namespace IndoorMapping
                 {
                     MessageBox.Show("Unable to export Image.", "Saving file", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
+                _bmp.Dispose();
             }
         }
 

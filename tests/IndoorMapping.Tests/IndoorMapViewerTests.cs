@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -54,6 +56,39 @@ namespace IndoorMapping.Tests
             return shown;
         }
 
+        /// <summary>
+        /// Runs the action while answering its dialogs as a user does: each file dialog gets the
+        /// next of the file names and is confirmed, each message box is read and closed. Returns
+        /// the messages read.
+        /// </summary>
+        private static List<string> Answering(Action action, params string[] fileNames)
+        {
+            var messages = new List<string>();
+            var names = new Queue<string>(fileNames);
+            var answered = new HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && answered.Add(f)).ToList())
+                {
+                    if (form.GetType().GetField("owner", Private)?.GetValue(form) is FileDialog dialog)
+                    {
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = names.Dequeue();
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
+                    }
+                    else if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        messages.Add(Field<string>(form, "msgbox_text"));
+                        Field<Button[]>(form, "buttons")[0].PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            return messages;
+        }
+
         [Fact]
         public void LegendShowsTheScaleAndColorSettingsOkRecoloursItWhereCancelDoesNot()
         {
@@ -96,6 +131,31 @@ namespace IndoorMapping.Tests
             float zoom = Field<float>(viewer, "_zoom");
             Call(viewer, "panelMapImage_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, (int)(300 * zoom) + 2, (int)(320 * zoom) - 2, 0));
             Assert.True(grid.Rows[0].Selected);
+
+            // A map whose image no longer loads is unloaded, and no disposed image is left to
+            // paint while the warning is up.
+            File.WriteAllText(Path.Combine(map, "office.png"), "not an image");
+            var messages = Answering(() => Call(viewer, "LoadMapFile"));
+            Assert.Equal(new[] { "Unable to load the image. Please make sure the map is complete." }, messages);
+            Assert.False(result.MapIsLoaded);
+        }
+
+        [Fact]
+        public void ExportImageSavesWhateverTheCaseOfTheExtensionAndSaysSoOnlyWhenItSaved()
+        {
+            string map = IndoorMapResultTests.CreatedMap(false, 1200, 800);
+            var viewer = ShownViewer();
+            var result = Field<IndoorMapResult>(viewer, "MapResult");
+            Assert.True(result.LoadMapFile(Path.Combine(map, "map.idm")));
+            Call(viewer, "LoadMapFile");
+            result.ParseGPX(TestFiles.Write(map, "survey.gpx", TestFiles.GPX));
+
+            string upper = Path.Combine(map, "EXPORT.PNG"), unknown = Path.Combine(map, "export.tif");
+            Action export = () => Call(viewer, "btnExportImage_Click", null, EventArgs.Empty);
+            var messages = Answering(() => { export(); export(); }, upper, unknown);
+            Assert.Equal(new[] { "Image succesfully exported.", "Unable to export Image." }, messages);
+            using (var image = Image.FromFile(upper)) Assert.Equal(ImageFormat.Png.Guid, image.RawFormat.Guid);
+            Assert.False(File.Exists(unknown));
         }
     }
 }
