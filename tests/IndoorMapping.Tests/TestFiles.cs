@@ -6,6 +6,10 @@ using System.IO;
 using System.Threading;
 using MapConvert;
 
+// libgdiplus draws text through Pango, which is not safe to use from two threads at once, so the
+// test classes, each with its own forms, run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace IndoorMapping.Tests
 {
     /// <summary>
