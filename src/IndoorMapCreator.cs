@@ -162,8 +162,8 @@ namespace IndoorMapping
         {
             // Fit-to-border zoom is the smaller of the two ratios. For example, a 2000x1000 image
             // in a 417x521 border gives min(0.2085, 0.521) = 0.2085.
-            _zoom = (float)panelMapBorder.Width / (float)panelMapImage.BackgroundImage.Width;
-            _zoom = Math.Min(_zoom, (float)panelMapBorder.Height / (float)panelMapImage.BackgroundImage.Height);
+            _zoom = (float)panelMapBorder.Width / panelMapImage.BackgroundImage.Width;
+            _zoom = Math.Min(_zoom, (float)panelMapBorder.Height / panelMapImage.BackgroundImage.Height);
 
             panelMapImage.Width = Convert.ToInt32(panelMapImage.BackgroundImage.Width * _zoom);
             panelMapImage.Height = Convert.ToInt32(panelMapImage.BackgroundImage.Height * _zoom);
@@ -242,8 +242,8 @@ namespace IndoorMapping
                 // InitMapImage.
                 if (panelMapImage.BackgroundImage.Width * _zoom < panelMapBorder.Width && panelMapImage.BackgroundImage.Height * _zoom < panelMapBorder.Height)
                 {
-                    _zoom = (float)panelMapBorder.Width / (float)panelMapImage.BackgroundImage.Width;
-                    _zoom = Math.Min(_zoom, (float)panelMapBorder.Height / (float)panelMapImage.BackgroundImage.Height);
+                    _zoom = (float)panelMapBorder.Width / panelMapImage.BackgroundImage.Width;
+                    _zoom = Math.Min(_zoom, (float)panelMapBorder.Height / panelMapImage.BackgroundImage.Height);
                 }
             }
             panelMapImage.Width = Convert.ToInt32(panelMapImage.BackgroundImage.Width * _zoom);
@@ -335,8 +335,8 @@ namespace IndoorMapping
                         // The mouse position is relative to panelMapImage, so dividing by _zoom
                         // turns it back into image pixels. The marker is placed from e.X directly
                         // to avoid the round trip.
-                        _target1.X = (float)(e.X / _zoom);
-                        _target1.Y = (float)(e.Y / _zoom);
+                        _target1.X = e.X / _zoom;
+                        _target1.Y = e.Y / _zoom;
                         pbxTarget1.Left = e.X + TARGETPBXOFFSETX;
                         pbxTarget1.Top = e.Y + TARGETPBXOFFSETY;
                         lblTarget1.Left = e.X + TARGETLBLOFFSETX;
@@ -344,16 +344,16 @@ namespace IndoorMapping
 
                         break;
                     case 2:
-                        _target2.X = (float)(e.X / _zoom);
-                        _target2.Y = (float)(e.Y / _zoom);
+                        _target2.X = e.X / _zoom;
+                        _target2.Y = e.Y / _zoom;
                         pbxTarget2.Left = e.X + TARGETPBXOFFSETX;
                         pbxTarget2.Top = e.Y + TARGETPBXOFFSETY;
                         lblTarget2.Left = e.X + TARGETLBLOFFSETX;
                         lblTarget2.Top = e.Y + TARGETLBLOFFSETY;
                         break;
                     case 3:
-                        _target3.X = (float)(e.X / _zoom);
-                        _target3.Y = (float)(e.Y / _zoom);
+                        _target3.X = e.X / _zoom;
+                        _target3.Y = e.Y / _zoom;
                         pbxTarget3.Left = e.X + TARGETPBXOFFSETX;
                         pbxTarget3.Top = e.Y + TARGETPBXOFFSETY;
                         lblTarget3.Left = e.X + TARGETLBLOFFSETX;
@@ -486,26 +486,26 @@ namespace IndoorMapping
                 return;
             }
 
-            double LatitudeReference1,Latitude2,Latitude3 = 0.0f;
-            double LongitudeReference1,Longitude2,Longitude3 = 0.0f;
+            double Latitude1,Latitude2,Latitude3;
+            double Longitude1,Longitude2,Longitude3;
 
             //Convert user input to decimal degrees and use as reference
             //True=Latitude
-            LatitudeReference1 = Formatting.ParseCoordinateToDecDeg(txtPos1Latitude.Text,true);
+            Latitude1 = Formatting.ParseCoordinateToDecDeg(txtPos1Latitude.Text,true);
             Latitude2 = Formatting.ParseCoordinateToDecDeg(txtPos2Latitude.Text, true);
             Latitude3 = Formatting.ParseCoordinateToDecDeg(txtPos3Latitude.Text, true);
 
             //False=Longitude
-            LongitudeReference1 = Formatting.ParseCoordinateToDecDeg(this.txtPos1Longitude.Text,false);
+            Longitude1 = Formatting.ParseCoordinateToDecDeg(this.txtPos1Longitude.Text,false);
             Longitude2 = Formatting.ParseCoordinateToDecDeg(txtPos2Longitude.Text,false);
             Longitude3 = Formatting.ParseCoordinateToDecDeg(txtPos3Longitude.Text, false);
 
                     
             // Reference points are passed in unzoomed image pixel coordinates paired with decimal
             // degrees, which is the same space as SetOriginalImageSize.
-            MapGenerator.SetReferencePoint(1, (double)_target1.X, (double)_target1.Y, LatitudeReference1, LongitudeReference1);
-            MapGenerator.SetReferencePoint(2, (double)_target2.X, (double)_target2.Y, Latitude2, Longitude2);
-            MapGenerator.SetReferencePoint(3, (double)_target3.X, (double)_target3.Y, Latitude3, Longitude3);
+            MapGenerator.SetReferencePoint(1, _target1.X, _target1.Y, Latitude1, Longitude1);
+            MapGenerator.SetReferencePoint(2, _target2.X, _target2.Y, Latitude2, Longitude2);
+            MapGenerator.SetReferencePoint(3, _target3.X, _target3.Y, Latitude3, Longitude3);
 
 
             btnCreateMap.Enabled = false;
