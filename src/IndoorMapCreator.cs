@@ -318,7 +318,7 @@ namespace IndoorMapping
             RedrawImage(e.Delta);
         }
 
-        private void MainView_SizeChanged(object sender, EventArgs e)
+        private void IndoorMapCreator_SizeChanged(object sender, EventArgs e)
         {
             RedrawImage(0);
         }
@@ -600,7 +600,7 @@ namespace IndoorMapping
         }
 
 
-        private void MainView_Click(object sender, System.EventArgs e)
+        private void IndoorMapCreator_Click(object sender, System.EventArgs e)
         {
             this.panelMapBorder.Focus();
         }
@@ -1043,8 +1043,8 @@ namespace IndoorMapping
             this.MinimumSize = new System.Drawing.Size(624, 312);
             this.Name = "IndoorMapCreator";
             this.Size = new System.Drawing.Size(784, 562);
-            this.Click += new System.EventHandler(this.MainView_Click);
-            this.SizeChanged += new System.EventHandler(this.MainView_SizeChanged);
+            this.Click += new System.EventHandler(this.IndoorMapCreator_Click);
+            this.SizeChanged += new System.EventHandler(this.IndoorMapCreator_SizeChanged);
             this.panelMapBorder.ResumeLayout(false);
             this.panelMapImage.ResumeLayout(false);
             this.panelMapImage.PerformLayout();

@@ -252,7 +252,7 @@ namespace IndoorMapping
             this.MinimumSize = new System.Drawing.Size(624, 312);
             this.Name = "IndoorMapViewer";
             this.Size = new System.Drawing.Size(784, 562);
-            this.SizeChanged += new System.EventHandler(this.ResultViewer_SizeChanged);
+            this.SizeChanged += new System.EventHandler(this.IndoorMapViewer_SizeChanged);
             this.panelMapBorder.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridGPXInfo)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.trackBar1)).EndInit();

@@ -618,7 +618,7 @@ namespace IndoorMapping
             RedrawImage(e.Delta);
         }
 
-        private void ResultViewer_SizeChanged(object sender, EventArgs e)
+        private void IndoorMapViewer_SizeChanged(object sender, EventArgs e)
         {
             // Re-clamps the scroll range and centering for the new border size.
             RedrawImage(0);
