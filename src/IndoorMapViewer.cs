@@ -130,8 +130,7 @@ namespace IndoorMapping
                         var _drawBrush = new System.Drawing.SolidBrush(Color.Black);
                         var _drawFont = new System.Drawing.Font(new System.Drawing.FontFamily("Arial"), 10, FontStyle.Bold);
 
-                        SizeF _stringSize = new SizeF();
-                        _stringSize = e.Graphics.MeasureString(_result.ToString(), _drawFont);
+                        SizeF _stringSize = e.Graphics.MeasureString(_result.ToString(), _drawFont);
 
                         // The label is centered under the 8-pixel-radius dot with a 2-pixel gap,
                         // then kept inside the panel. When both limits clash, the right-edge clamp
@@ -355,7 +354,7 @@ namespace IndoorMapping
             (vScrollbar.Value + vScrollbar.LargeChange / 2.0f) / _zoom);
 
             //zoom update
-            _zoom = (_zoom) * (1 + delta / 2000.0f);
+            _zoom = _zoom * (1 + delta / 2000.0f);
 
             // One wheel notch (delta 120) multiplies the zoom by 1.06, and a notch back multiplies
             // it by 0.94. Zoom is capped at 10. Zooming out stops at the fit-to-border zoom once
@@ -506,8 +505,6 @@ namespace IndoorMapping
             // a map is loaded, and neither otherwise.
             dataGridGPXInfo.Columns.Clear();
             var col = new DataGridViewTextBoxColumn();
-
-            col = new DataGridViewTextBoxColumn();
             col.DataPropertyName = "Index";
             col.HeaderText = "Index";
             col.Width = 40;
@@ -529,7 +526,6 @@ namespace IndoorMapping
             }
             else if (MapResult.MapIsLoaded)
             {
-                col = new DataGridViewTextBoxColumn();
                 col.DataPropertyName = "Pos1";
                 col.HeaderText = "X (pixels)";
                 col.Width = 55;
@@ -770,8 +766,7 @@ namespace IndoorMapping
                             var _drawBrush = new System.Drawing.SolidBrush(Color.Black);
                             var _drawFont = new System.Drawing.Font(new System.Drawing.FontFamily("Arial"), 10, FontStyle.Bold);
 
-                            SizeF _stringSize = new SizeF();
-                            _stringSize = drawer.MeasureString(_result.ToString(), _drawFont);
+                            SizeF _stringSize = drawer.MeasureString(_result.ToString(), _drawFont);
 
                             int _adjX = (int)(wp.X - _stringSize.Width / 2);
                             _adjX = Math.Max(0, _adjX);
